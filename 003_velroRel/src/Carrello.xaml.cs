@@ -1,0 +1,81 @@
+namespace velroRel
+{
+    using GalaSoft.MvvmLight.Messaging;
+    using System;
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Ink;
+    using System.Windows.Media.Animation;
+    using Microsoft.Phone.Controls;
+    using Microsoft.Phone.Info;
+    using Microsoft.Phone.Shell;
+    using velroRel.Model;
+    using velroRel.ViewModel;
+    public partial class Carrello : PhoneApplicationPage
+    {
+        CarrelloViewModel vm;
+        public Carrello()
+        {
+            InitializeComponent();
+            vm = (CarrelloViewModel)DataContext;
+            vm.OnOpenDettaglioProdotto += vm_OnOpenDettaglioProdotto;
+            Loaded += ProdottiList_Loaded;
+        }
+
+        private void vm_OnOpenDettaglioProdotto(object sender, ProdottoViewModel e)
+        {
+            OpenDettagioProdotto(e);
+        }
+
+        /// <summary>
+        /// Quando l'utente seleziona un prodotto nella lista, mostro il dettaglio
+        /// </summary>
+        /// <param name="prod"></param>
+        private void OpenDettagioProdotto(ProdottoViewModel prod)
+        {
+            DettaglioProdottoViewModel dvm = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<DettaglioProdottoViewModel>();
+
+            this.NavigationService.Navigate(new Uri("/DettaglioProdotto.xaml", UriKind.Relative));
+            System.Diagnostics.Debug.WriteLine("Invio messaggio");
+            Messenger.Default.Send(new NotificationMessage<ProdottoViewModel>(prod, "SelectedProduct"));
+        }
+
+        private void ProdottiList_Loaded(object sender, RoutedEventArgs e)
+        {
+           
+        }
+
+        private void Elimina_Click(object sender, RoutedEventArgs e)
+        {
+            vm.EliminaProdotto((ProdottoViewModel) ((MenuItem)sender).Tag);
+        }
+
+        private void Diminuisci_Click(object sender, RoutedEventArgs e)
+        {
+            vm.DiminuisciQuantita((ProdottoViewModel)((MenuItem)sender).Tag);
+        }
+
+        private void Aumenta_Click(object sender, RoutedEventArgs e)
+        {
+            vm.AumentaQuantita((ProdottoViewModel)((MenuItem)sender).Tag);
+        }
+
+        private void Acquista_Click(object sender, RoutedEventArgs e)
+        {
+            if (vm._dataService.Carrello.Count == 0)
+            {
+                Common.Toast.SendToast("Il carrello è vuoto");
+            }
+            else if (App.IDUtente == 0)
+            {
+                //se l'utente non è loggato
+                NavigationService.Navigate(new Uri("/Login.xaml", UriKind.Relative));
+            }
+            else
+            {
+                //utente loggato, vai alla scelta del pagamento
+                NavigationService.Navigate(new Uri("/SceltaPagamento.xaml", UriKind.Relative));
+            }
+        }
+    }
+}
