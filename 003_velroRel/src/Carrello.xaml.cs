@@ -4,10 +4,7 @@ namespace velroRel
     using System;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Ink;
-    using System.Windows.Media.Animation;
     using Microsoft.Phone.Controls;
-    using Microsoft.Phone.Info;
     using Microsoft.Phone.Shell;
     using velroRel.Model;
     using velroRel.ViewModel;

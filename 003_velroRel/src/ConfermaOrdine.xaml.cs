@@ -6,13 +6,9 @@ namespace velroRel
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Documents;
-    using System.Windows.Ink;
-    using System.Windows.Media.Animation;
     using Coding4Fun.Toolkit.Controls;
     using GalaSoft.MvvmLight.Command;
     using Microsoft.Phone.Controls;
-    using Microsoft.Phone.Info;
     using Microsoft.Phone.Shell;
     using PayPal.Checkout;
     using PayPal.Checkout.Event;

@@ -2,15 +2,11 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using System.Windows.Ink;
 using System.Windows.Input;
-using System.Windows.Media.Animation;
 using Microsoft.Phone.Controls;
-using Microsoft.Phone.Info;
 using Microsoft.Phone.Shell;
 using System.Diagnostics;
 using velroRel.ViewModel;
-using Coding4Fun;
 using Coding4Fun.Toolkit.Controls;
 
 

@@ -8,10 +8,7 @@ namespace velroRel
     using System.Linq;
     using System.Windows;
     using System.Windows.Controls;
-    using System.Windows.Documents;
-    using System.Windows.Ink;
     using System.Windows.Input;
-    using System.Windows.Media.Animation;
     using Microsoft.Phone.Controls;
     using velroRel.ViewModel;
     using System.Reflection;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using Windows.ApplicationModel.Activation;
 using velroRel.Model;
 
 namespace velroRel.Design

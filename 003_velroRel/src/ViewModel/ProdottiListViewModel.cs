@@ -3,10 +3,10 @@ using System;
 using System.Windows;	
 
 using System.Collections.ObjectModel;
-using wp8nop.Model;
-using wp8nop.Common;
+using velroRel.Model;
+using velroRel.Common;
 using System.Diagnostics;
-namespace wp8nop.ViewModel
+namespace velroRel.ViewModel
 {
     /// <summary>
     /// This class contains properties that a View can data bind to.
@@ -240,7 +240,7 @@ namespace wp8nop.ViewModel
                         {
                             // Page has already been incremented, so a page that fails is not asked
                             // for again by the next call.
-                            wp8nop.Common.Toast.SendToast("Verifica la tua connessione internet");
+                            velroRel.Common.Toast.SendToast("Verifica la tua connessione internet");
                         }
                         else
                         {

@@ -1,6 +1,6 @@
 using System;
 
-namespace wp8nop
+namespace velroRel
 {
     public class Provincia
     {

@@ -1,9 +1,9 @@
 using GalaSoft.MvvmLight;
 using GalaSoft.MvvmLight.Ioc;
 using Microsoft.Practices.ServiceLocation;
-using wp8nop.Model;
+using velroRel.Model;
 
-namespace wp8nop.ViewModel
+namespace velroRel.ViewModel
 {
     /// <summary>
     /// This class contains static references to all the view models in the

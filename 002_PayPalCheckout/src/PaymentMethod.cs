@@ -1,0 +1,8 @@
+namespace PayPal.Checkout
+{
+    public enum PaymentMethod
+    {
+        paypal,
+        creditCard
+    }
+}
