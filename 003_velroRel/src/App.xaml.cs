@@ -109,6 +109,8 @@ namespace velroRel
             else settings["pwd"] = pwd;
 
             settings.Save();
+            Email = email;
+            Password = pwd;
         }
 
         /// <summary>

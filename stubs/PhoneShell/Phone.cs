@@ -1,10 +1,8 @@
-// The phone itself, as the phone shell and the tests use it: it starts the app in an app domain of its
-// own (with ServiceReferences.ClientConfig as its config file), runs the app's callbacks on one UI thread,
-// prints the current page as text with its usable elements numbered, and carries out commands on them.
+// The phone itself, as the phone shell uses it: it starts the app, runs the app's callbacks on one UI
+// thread, prints the current page as text with its usable elements numbered, and carries out commands.
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Text;
 using System.Threading;
@@ -16,7 +14,7 @@ using Microsoft.Phone.Shell;
 
 namespace PhoneShell
 {
-    public class Phone : MarshalByRefObject
+    public class Phone
     {
         static readonly TimeSpan TimeLimit = TimeSpan.FromSeconds(20);
         readonly UiThread ui = new UiThread();
@@ -25,16 +23,6 @@ namespace PhoneShell
         readonly HashSet<ListPicker> openPickers = new HashSet<ListPicker>();
 
         public bool Closed { get; private set; }
-
-        public static Phone Create()
-        {
-            var folder = AppDomain.CurrentDomain.BaseDirectory;
-            var setup = new AppDomainSetup { ApplicationBase = folder, ConfigurationFile = Path.Combine(folder, "ServiceReferences.ClientConfig") };
-            var domain = AppDomain.CreateDomain("phone", null, setup);
-            return (Phone)domain.CreateInstanceAndUnwrap(typeof(Phone).Assembly.FullName, typeof(Phone).FullName);
-        }
-
-        public override object InitializeLifetimeService() { return null; }
 
         // As the phone starts an app: the App object, Launching, then the first page.
         public string Start()

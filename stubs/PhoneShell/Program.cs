@@ -1,4 +1,5 @@
-// The phone shell: starts the app on the stand-in phone and reads one command a line.
+// The phone shell: starts the app on the stand-in phone and reads one command a line. Its config file is
+// the app's ServiceReferences.ClientConfig.
 using System;
 
 namespace PhoneShell
@@ -8,7 +9,7 @@ namespace PhoneShell
         static void Main()
         {
             Console.WriteLine("Comandi: tap N | type N testo | pick N i | back | quit");
-            var phone = Phone.Create();
+            var phone = new Phone();
             Console.Write(phone.Start());
             while (!phone.Closed)
             {

@@ -5,7 +5,9 @@ using System.ServiceModel;
 using System.Text.RegularExpressions;
 using Checkout;
 using NopServiceStub;
-using PhoneShell;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Text;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -35,17 +37,46 @@ namespace velroRel.Tests
     [CollectionDefinition("servizi")]
     public class ServiziCollection : ICollectionFixture<Servizi> { }
 
-    // Drives the app in the phone as a person does in the phone shell.
+    // Drives the app in the phone shell as a person does: one shell a phone, commands typed one a line.
     public class Telefono
     {
-        readonly Phone phone;
+        static readonly List<Process> shells = new List<Process>();
+        readonly Process shell;
         public string Schermo;
+
+        static Telefono()
+        {
+            AppDomain.CurrentDomain.ProcessExit += (s, e) => shells.ForEach(p => { if (!p.HasExited) p.Kill(); });
+        }
 
         public Telefono(string memoria = null)
         {
-            Environment.SetEnvironmentVariable("PHONE_STORAGE", memoria ?? NuovaMemoria());
-            phone = Phone.Create();
-            Schermo = phone.Start();
+            var exe = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/PhoneShell/bin/Debug/net48/PhoneShell.exe"));
+            var info = new ProcessStartInfo("mono", "\"" + exe + "\"")
+            {
+                UseShellExecute = false,
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                StandardOutputEncoding = Encoding.UTF8
+            };
+            info.EnvironmentVariables["PHONE_STORAGE"] = memoria ?? NuovaMemoria();
+            shell = Process.Start(info);
+            shells.Add(shell);
+            Schermo = Leggi();
+        }
+
+        // What the shell prints up to its next prompt.
+        string Leggi()
+        {
+            var testo = new StringBuilder();
+            int c;
+            while ((c = shell.StandardOutput.Read()) >= 0)
+            {
+                testo.Append((char)c);
+                if (testo.Length >= 2 && testo[testo.Length - 2] == '>' && testo[testo.Length - 1] == ' '
+                    && (testo.Length == 2 || testo[testo.Length - 3] == '\n')) break;
+            }
+            return testo.ToString();
         }
 
         public static string NuovaMemoria()
@@ -55,15 +86,44 @@ namespace velroRel.Tests
 
         public string Comando(string riga)
         {
-            Schermo = phone.Do(riga);
+            shell.StandardInput.WriteLine(riga);
+            Schermo = Leggi();
             return Schermo;
         }
 
         // The number shown before the first line holding the text.
         public int Numero(string testo)
         {
-            var riga = Schermo.Split('\n').First(r => r.Contains(testo));
-            return int.Parse(Regex.Matches(riga, @"\[(\d+)\]").Cast<Match>().Last(m => riga.IndexOf(testo) > m.Index || riga.IndexOf(testo) < 0).Groups[1].Value);
+            var riga = Schermo.Split('\n').First(r => r.Contains(testo) && Regex.IsMatch(r.Substring(0, r.IndexOf(testo)), @"\[\d+\]"));
+            return int.Parse(Regex.Matches(riga.Substring(0, riga.IndexOf(testo)), @"\[(\d+)\]").Cast<Match>().Last().Groups[1].Value);
+        }
+
+        // The product lines (pictures) on the screen.
+        public int Prodotti { get { return Schermo.Split('\n').Count(r => r.Contains("image: http")); } }
+
+        public static string NuovaEmail() { return Guid.NewGuid().ToString("N").Substring(0, 8) + "@test.it"; }
+
+        // A customer registered on the shop's web service stand-in.
+        public static string Cliente(string password)
+        {
+            var email = NuovaEmail();
+            Servizi.Negozio.RegisterUser("Mario", "Rossi", "Via Roma 1", "00100", "RM", "Roma", "IT", email, password);
+            return email;
+        }
+
+        // From home: a product of the showcase into the cart, then the cart.
+        public void Compra(string immagine)
+        {
+            Tocca(immagine);
+            Tocca("(Acquista)");
+            Tocca("carrello");
+        }
+
+        public void Accedi(string email, string password)
+        {
+            Scrivi("Email", email);
+            Scrivi("Password", password);
+            Tocca("(Accedi)");
         }
 
         public string Tocca(string testo) { return Comando("tap " + Numero(testo)); }

@@ -1,0 +1,112 @@
+using System.Linq;
+using Xunit;
+
+namespace velroRel.Tests
+{
+    // The jobs that browse the shop: home, sub-categories, product list, detail.
+    [Collection("servizi")]
+    public class NegozioTest
+    {
+        [Fact]
+        public void LaHomeApreRicercaNovitaSottocategorieEVetrina()
+        {
+            var t = new Telefono();
+            Assert.Contains("Orologi", t.Schermo);
+            Assert.Equal(7, t.Prodotti);
+
+            t.Scegli(1, 7);
+            Assert.Contains("=== /ProdottiList.xaml ===", t.Schermo);
+            Assert.Equal(10, t.Prodotti);
+            Assert.All(t.Schermo.Split('\n').Where(r => r.Contains("image:")), r => Assert.Contains("casio", r));
+
+            t.Indietro();
+            t.Scegli(1, 4);
+            Assert.Equal(8, t.Prodotti);
+            Assert.Contains("sector-230.jpg", t.Schermo);
+
+            t.Indietro();
+            t.Scegli(1, 0);
+            Assert.Contains("=== /SubCategorie.xaml?id=415&cat=orologi ===", t.Schermo);
+            Assert.Contains("da 150€ in poi", t.Schermo);
+
+            t.Indietro();
+            t.Tocca("guess-noelle.jpg");
+            Assert.Contains("=== /DettaglioProdotto.xaml ===", t.Schermo);
+            Assert.Contains("image: http://img.shop.example/borse/guess-noelle.jpg", t.Schermo);
+        }
+
+        [Fact]
+        public void LeSottocategorieFiltranoPerTipoFasciaEMarca()
+        {
+            var t = new Telefono();
+            // A brand search first: the sub-category chosen after it must not keep its word.
+            t.Scegli(1, 7);
+            t.Indietro();
+            t.Scegli(1, 0);
+            t.Scegli(1, 0);
+            Assert.Equal(8, t.Prodotti);
+            Assert.Contains("tissot-everytime-lady.jpg", t.Schermo);
+
+            t.Indietro();
+            t.Scegli(1, 4);
+            Assert.True(t.Prodotti > 0);
+            Assert.All(t.Schermo.Split('\n').Where(r => r.Contains("€")), r => Assert.Matches(@"  ([0-3]\d|\d)\.\d\d€", r));
+
+            t.Indietro();
+            t.Scegli(1, 10);
+            Assert.Equal(10, t.Prodotti);
+            Assert.All(t.Schermo.Split('\n').Where(r => r.Contains("image:")), r => Assert.Contains("/orologi/casio", r));
+        }
+
+        [Fact]
+        public void LaListaCaricaLePagineERipartePerUnaNuovaRicerca()
+        {
+            var t = new Telefono();
+            t.Scegli(1, 7);
+            Assert.Equal(10, t.Prodotti);
+            t.Tocca("altri");
+            Assert.Equal(13, t.Prodotti);
+            t.Tocca("altri");
+            Assert.Equal(13, t.Prodotti);
+
+            t.Indietro();
+            t.Scegli(1, 0);
+            t.Scegli(1, 0);
+            Assert.Equal(8, t.Prodotti);
+
+            t.Scegli(1, 7);
+            Assert.Contains("=== /DettaglioProdotto.xaml ===", t.Schermo);
+            Assert.Contains("image: http://img.shop.example/orologi/tissot-everytime-lady.jpg", t.Schermo);
+        }
+
+        [Fact]
+        public void SenzaServizioLaListaMostraIlToast()
+        {
+            Servizi.SpegniNegozio();
+            try
+            {
+                var t = new Telefono();
+                Assert.Contains("** toast: Verifica la tua connessione internet", t.Schermo);
+                Assert.Contains("** toast: Verifica la tua connessione internet", t.Scegli(1, 5));
+                Assert.Equal(0, t.Prodotti);
+            }
+            finally
+            {
+                Servizi.AccendiNegozio();
+            }
+        }
+
+        [Fact]
+        public void IlDettaglioAggiungeAlCarrelloEAumentaLaQuantita()
+        {
+            var t = new Telefono();
+            t.Tocca("casio-f-91w.jpg");
+            Assert.Contains("image: http://img.shop.example/orologi/casio-f-91w.jpg", t.Schermo);
+            Assert.Contains("** toast: Prodotto aggiunto al carrello", t.Tocca("(Acquista)"));
+            Assert.Contains("** toast: Prodotto aggiunto al carrello", t.Tocca("(Acquista)"));
+            t.Tocca("carrello");
+            Assert.Contains("casio-f-91w.jpg  14.90€  x  2", t.Schermo);
+            Assert.Contains("Totale:\n29.80€", t.Schermo);
+        }
+    }
+}
