@@ -21,6 +21,9 @@ namespace velroRel
 
         private void vm_OnOpenDettaglioProdotto(object sender, ProdottoViewModel e)
         {
+            // Every instance of this page stays subscribed to the shared view model: only the one shown opens the detail
+            if (App.RootFrame.Content != this)
+                return;
             OpenDettagioProdotto(e);
         }
 

@@ -106,6 +106,9 @@ namespace velroRel
 
         void vm_OnOpenDettaglioProdotto(object sender, ProdottoViewModel e)
         {
+            // Every instance of this page stays subscribed to the shared view model: only the one shown opens the detail
+            if (App.RootFrame.Content != this)
+                return;
             OpenDettagioProdotto(e);
         }
 

@@ -204,29 +204,31 @@ namespace PhoneShell
             public override void OperationCompleted() { Interlocked.Decrement(ref pending); }
             public override SynchronizationContext CreateCopy() { return this; }
 
-            // Mono's WCF client runs the app's completion handlers on a pool thread, not through this
-            // context, so the pump also waits until no more pool threads are busy than when it began
-            // (or, for a thread that a service in the same process keeps, until that count holds still).
+            // Mono's WCF client runs the app's completion handlers on a pool thread, outside this context,
+            // so the pump also waits until no more pool threads are busy than when it began and nothing has
+            // happened for a moment (or, for a thread that a service in the same process keeps, a while).
             public void Pump(TimeSpan limit, Action<Exception> unhandled)
             {
                 var end = DateTime.UtcNow + limit;
                 int start = BusyThreads(), busy = start;
-                var steady = DateTime.UtcNow + TimeSpan.FromSeconds(2);
+                var last = DateTime.UtcNow;
                 while (DateTime.UtcNow < end)
                 {
                     Tuple<SendOrPostCallback, object> work;
-                    if (queue.TryTake(out work, 50))
+                    if (queue.TryTake(out work, 20))
                     {
                         try { work.Item1(work.Item2); }
                         catch (Exception e) { unhandled(e); }
+                        last = DateTime.UtcNow;
                         continue;
                     }
                     if (BusyThreads() != busy)
                     {
                         busy = BusyThreads();
-                        steady = DateTime.UtcNow + TimeSpan.FromSeconds(2);
+                        last = DateTime.UtcNow;
                     }
-                    if (Volatile.Read(ref pending) == 0 && (busy <= start || DateTime.UtcNow > steady)) return;
+                    var idle = DateTime.UtcNow - last;
+                    if (Volatile.Read(ref pending) == 0 && (busy <= start ? idle.TotalMilliseconds > 500 : idle.TotalSeconds > 2)) return;
                 }
             }
 

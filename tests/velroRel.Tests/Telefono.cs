@@ -19,6 +19,7 @@ namespace velroRel.Tests
     {
         public static NopService Negozio;
         public static ServiceHost Host;
+        static ServiceHost negozioVuoto;
         public static CheckoutService PayPal;
 
         public Servizi()
@@ -31,6 +32,19 @@ namespace velroRel.Tests
 
         public static void SpegniNegozio() { Host.Close(); }
         public static void AccendiNegozio() { Host = NopService.Start(Negozio); }
+
+        // The web service started again: users and orders are gone.
+        public static void RiavviaNegozio()
+        {
+            Host.Close();
+            negozioVuoto = NopService.Start(new NopService());
+        }
+
+        public static void RipristinaNegozio()
+        {
+            negozioVuoto.Close();
+            AccendiNegozio();
+        }
         public void Dispose() { }
     }
 
@@ -60,6 +74,7 @@ namespace velroRel.Tests
                 StandardOutputEncoding = Encoding.UTF8
             };
             info.EnvironmentVariables["PHONE_STORAGE"] = memoria ?? NuovaMemoria();
+            info.EnvironmentVariables["LANG"] = "C.UTF-8";
             shell = Process.Start(info);
             shells.Add(shell);
             Schermo = Leggi();
@@ -117,6 +132,17 @@ namespace velroRel.Tests
             Tocca(immagine);
             Tocca("(Acquista)");
             Tocca("carrello");
+        }
+
+        // A signed-in customer with a 14.90 watch in the cart, at the payment choice.
+        public static Telefono AlPagamento(string prodotto = "casio-f-91w.jpg")
+        {
+            var email = Cliente("segreta");
+            var t = new Telefono();
+            t.Compra(prodotto);
+            t.Tocca("(Acquista)");
+            t.Accedi(email, "segreta");
+            return t;
         }
 
         public void Accedi(string email, string password)
