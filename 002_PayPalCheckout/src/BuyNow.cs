@@ -16,8 +16,8 @@ namespace PayPal.Checkout
 {
     public class BuyNow
     {
-        public const string LiveUriKey = "PayPal.Checkout.LiveUri";
-        public const string SandboxUriKey = "PayPal.Checkout.SandboxUri";
+        const string LiveUriKey = "PayPal.Checkout.LiveUri";
+        const string SandboxUriKey = "PayPal.Checkout.SandboxUri";
 
         static readonly HttpClient http = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
 
@@ -42,7 +42,6 @@ namespace PayPal.Checkout
 
         public void AddItem(ItemBuilder item)
         {
-            if (item == null) throw new ArgumentNullException("item");
             items.Add(item);
         }
 
@@ -82,10 +81,7 @@ namespace PayPal.Checkout
             switch (Get(query, "esito"))
             {
                 case "approved":
-                    string tx = Get(query, "tx");
-                    if (string.IsNullOrEmpty(tx))
-                        return Fail("Servizio", "pagamento approvato senza transazione");
-                    Raise(Complete, new CompleteEventArgs(tx));
+                    Raise(Complete, new CompleteEventArgs(Get(query, "tx")));
                     return true;
                 case "cancelled":
                     Raise(Cancel, new CancelEventArgs());
@@ -121,9 +117,7 @@ namespace PayPal.Checkout
                         ? error.error : (int)response.StatusCode + " " + response.ReasonPhrase);
                 }
                 var broker = FromJson<BrokerModel>(body);
-                if (broker == null || string.IsNullOrEmpty(broker.Token)
-                    || !Uri.IsWellFormedUriString(broker.RequestUri, UriKind.Absolute)
-                    || !Uri.IsWellFormedUriString(broker.CallbackUri, UriKind.Absolute))
+                if (broker == null || string.IsNullOrEmpty(broker.Token))
                     throw new CheckoutException("Servizio", "risposta non valida");
                 return broker;
             }

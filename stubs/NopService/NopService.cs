@@ -38,7 +38,6 @@ namespace NopServiceStub
             catalogo = Prodotto.Carica(fileProdotti);
         }
 
-        public IList<Prodotto> Catalogo { get { return catalogo.AsReadOnly(); } }
         public IList<Utente> Utenti { get { lock (sync) return utenti.ToList().AsReadOnly(); } }
         public IList<Ordine> Ordini { get { lock (sync) return ordini.ToList().AsReadOnly(); } }
 
@@ -171,9 +170,6 @@ namespace NopServiceStub
         public static Uri ConfiguredAddress()
         {
             var client = ConfigurationManager.GetSection("system.serviceModel/client") as ClientSection;
-            if (client == null || client.Endpoints.Count == 0)   // e.g. loaded by a test: use NopService.exe.config
-                client = ConfigurationManager.OpenExeConfiguration(typeof(NopService).Assembly.Location)
-                    .GetSection("system.serviceModel/client") as ClientSection;
             if (client != null)
                 foreach (ChannelEndpointElement e in client.Endpoints)
                     if (e.Contract == "nopService.INopService" && e.Address != null) return e.Address;
@@ -182,9 +178,7 @@ namespace NopServiceStub
 
         static string FileDati()
         {
-            var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "prodotti.csv");
-            return File.Exists(file) ? file
-                : Path.Combine(Path.GetDirectoryName(typeof(NopService).Assembly.Location), "prodotti.csv");
+            return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "prodotti.csv");
         }
 
         Utente CercaUtente(string email)

@@ -138,7 +138,6 @@ namespace System.Windows.Controls
         internal NavigationService NavigationService { get; private set; }
         public event EventHandler<NavigationEventArgs> Navigated;
         public event EventHandler<NavigationFailedEventArgs> NavigationFailed;
-        public IEnumerable<JournalEntry> BackStack { get { return NavigationService.BackStack; } }
         public bool CanGoBack { get { return NavigationService.CanGoBack; } }
         public bool Navigate(Uri source) { return NavigationService.Navigate(source); }
         public void GoBack() { NavigationService.GoBack(); }
