@@ -12,6 +12,8 @@ namespace velroRel
     using velroRel.Resources;
     using velroRel.ViewModel;
     using System.IO.IsolatedStorage;
+    using System.Security.Cryptography;
+    using System.Text;
 
     public partial class App : Application
     {
@@ -88,7 +90,8 @@ namespace velroRel
                 }
                 if (IsolatedStorageSettings.ApplicationSettings.Contains("pwd"))
                 {
-                    Password = IsolatedStorageSettings.ApplicationSettings["pwd"] as string;
+                    byte[] pwd = ProtectedData.Unprotect(IsolatedStorageSettings.ApplicationSettings["pwd"] as byte[], null);
+                    Password = Encoding.UTF8.GetString(pwd, 0, pwd.Length);
                 }
             }
             catch (Exception err)
@@ -104,9 +107,11 @@ namespace velroRel
                 settings.Add("email", email);
             else settings["email"] = email;
 
+            // La password è salvata cifrata per l'utente del telefono
+            byte[] pwdCifrata = ProtectedData.Protect(Encoding.UTF8.GetBytes(pwd), null);
             if (!settings.Contains("pwd"))
-                settings.Add("pwd", pwd);
-            else settings["pwd"] = pwd;
+                settings.Add("pwd", pwdCifrata);
+            else settings["pwd"] = pwdCifrata;
 
             settings.Save();
             Email = email;
@@ -162,7 +167,6 @@ namespace velroRel
         {
             Debug.WriteLine(e.ExceptionObject.Message);
             Debug.WriteLine(e.ExceptionObject.StackTrace);
-            e.Handled = true;
             if (Debugger.IsAttached)
             {
                 // An unhandled exception has occurred; break into the debugger

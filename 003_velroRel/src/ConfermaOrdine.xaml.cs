@@ -79,6 +79,7 @@ namespace velroRel
                         client_ConfirmOrderCompleted);
 
                 this.progress.IsIndeterminate = true;
+                btConferma.Visibility = Visibility.Collapsed;
                
                 List<productscart> products = new List<productscart>();
                 foreach (ProdottoViewModel prod in _dataService.Carrello)
@@ -103,6 +104,7 @@ namespace velroRel
         private void client_ConfirmOrderCompleted(object sender, ConfirmOrderCompletedEventArgs e)
         {
             this.progress.IsIndeterminate = false;
+            btConferma.Visibility = Visibility.Visible;
 
             if (e.Error != null)
                 Common.Toast.SendToast("Si è verificato un errroe di comunicazione con i nostri server, provare più tardi");
@@ -186,8 +188,11 @@ namespace velroRel
                     NopServiceClient client = new NopServiceClient();
                     client.SetOrderPaymentPaidCompleted += new EventHandler<SetOrderPaymentPaidCompletedEventArgs>((object s, SetOrderPaymentPaidCompletedEventArgs e) =>
                     {
-                        if (e.Error != null)
+                        if (e.Error != null || !e.Result)
+                        {
                             System.Diagnostics.Debug.WriteLine("Set order payed error");
+                            this.esito.Text = "Pagamento ricevuto ma non registrato sull'ordine: contatta il supporto indicando la transazione " + args.TransactionID;
+                        }
                         else
                             System.Diagnostics.Debug.WriteLine("Set order payed OK");
                     });

@@ -138,9 +138,10 @@ namespace velroRel
 
                     // Immagine
                     Image img = new Image();
-                    // The thumbnail must be an absolute URI; a relative or null value throws, and
-                    // the catch below then leaves the panel partly filled.
-                    img.Source = new BitmapImage(new Uri(prod.Model.imgs.thumb, UriKind.Absolute));
+                    // A missing or relative thumbnail leaves the picture empty.
+                    Uri thumb;
+                    if (Uri.TryCreate(prod.Model.imgs.thumb, UriKind.Absolute, out thumb))
+                        img.Source = new BitmapImage(thumb);
                     img.Width = 190;
                     img.Height = 190;
                     panelProd.Children.Add(img);

@@ -194,14 +194,15 @@ namespace velroRel
 
             Debug.WriteLine("Result: " + e.Result.ToString());
 
-            // On success the ID and credentials are stored, but this page does not navigate
-            // anywhere, unlike the same handler on the Login page.
+            // On success the ID and credentials are stored and, as on the Login page, the payment
+            // choice opens.
             if (e.Result > 0)
             {
                 App.IDUtente = e.Result;
                 // Saves the current text box values, which are read again here and may differ from
                 // what was sent if the user edited them while waiting.
                 App.SaveAccount(tbemail.Text.Trim(), tbpassword.Password.Trim());
+                this.NavigationService.Navigate(new Uri("/SceltaPagamento.xaml", UriKind.Relative));
             }
             else
             {

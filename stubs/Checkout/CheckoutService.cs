@@ -40,6 +40,9 @@ namespace Checkout
             return service;
         }
 
+        /// <summary>Raised with the transaction id when a payment is approved, before the buyer is sent back. In-process only.</summary>
+        public static event Action<string> Approved;
+
         /// <summary>The next payment paid is approved; returns its transaction id. In-process only.</summary>
         public static string ApproveNextPayment()
         {
@@ -139,7 +142,10 @@ namespace Checkout
             if (!payments.TryRemove(token, out payment))
                 outcome = "esito=error&message=" + Uri.EscapeDataString("unknown token");
             else if (approvals.TryDequeue(out tx))
+            {
+                Approved?.Invoke(tx);
                 outcome = "esito=approved&tx=" + tx;
+            }
             else
                 outcome = "esito=cancelled";
             context.Response.Redirect(basis + "done?token=" + Uri.EscapeDataString(token) + "&" + outcome);

@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Checkout;
@@ -19,6 +21,7 @@ namespace velroRel.Tests
             Assert.Contains("=== /Login.xaml ===", t.Tocca("(Acquista)"));
             t.Accedi(email, "segreta");
             Assert.Contains("=== /SceltaPagamento.xaml ===", t.Schermo);
+            Assert.DoesNotContain("segreta", File.ReadAllText(Path.Combine(memoria, "settings.xml")));
 
             var dopo = new Telefono(memoria);
             dopo.Compra("casio-f-91w.jpg");
@@ -180,6 +183,24 @@ namespace velroRel.Tests
             Assert.Equal("paypal", ordine.Pagamento);
             Assert.True(ordine.Pagato);
             Assert.Equal(transazione, ordine.Transazione);
+
+            // Paid, but the web service is down when the order is to be marked paid.
+            t.Indietro();
+            t.Tocca("(PayPal)");
+            transazione = CheckoutService.ApproveNextPayment();
+            Action<string> spegni = tx => Servizi.SpegniNegozio();
+            CheckoutService.Approved += spegni;
+            try
+            {
+                schermo = t.Tocca("(Conferma ordine)");
+            }
+            finally
+            {
+                CheckoutService.Approved -= spegni;
+                Servizi.AccendiNegozio();
+            }
+            Assert.Contains("non registrato sull'ordine: contatta il supporto indicando la transazione " + transazione, schermo);
+            Assert.False(Servizi.Negozio.Ordini.Last().Pagato);
         }
 
         [Fact]

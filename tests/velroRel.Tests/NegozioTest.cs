@@ -1,4 +1,9 @@
+using System;
+using System.Collections.Generic;
 using System.Linq;
+using velroRel.Model;
+using velroRel.nopService;
+using velroRel.ViewModel;
 using Xunit;
 
 namespace velroRel.Tests
@@ -64,6 +69,15 @@ namespace velroRel.Tests
             var t = new Telefono();
             t.Scegli(1, 7);
             Assert.Equal(10, t.Prodotti);
+            Servizi.SpegniNegozio();
+            try
+            {
+                Assert.Contains("** toast: Verifica la tua connessione internet", t.Tocca("altri"));
+            }
+            finally
+            {
+                Servizi.AccendiNegozio();
+            }
             t.Tocca("altri");
             Assert.Equal(13, t.Prodotti);
             t.Tocca("altri");
@@ -77,6 +91,35 @@ namespace velroRel.Tests
             t.Scegli(1, 7);
             Assert.Contains("=== /DettaglioProdotto.xaml ===", t.Schermo);
             Assert.Contains("image: http://img.shop.example/orologi/tissot-everytime-lady.jpg", t.Schermo);
+        }
+
+        // Answers only when the test calls back.
+        class DatiInAttesa : DataService, IDataService
+        {
+            public readonly List<Action<List<ProdottoViewModel>, Exception>> Richieste = new List<Action<List<ProdottoViewModel>, Exception>>();
+
+            public new void GetProducts(Action<List<ProdottoViewModel>, Exception> callback, Categoria selCat, string SearchString, int Page)
+            {
+                Richieste.Add(callback);
+            }
+        }
+
+        [Fact]
+        public void UnaNuovaRicercaScartaLaPaginaAncoraInAttesa()
+        {
+            var dati = new DatiInAttesa();
+            var vm = new ProdottiListViewModel(dati) { SearchString = "casio" };
+            vm.LoadProducts();
+            vm.SearchString = "breil";
+            vm.ClearProducts();
+            vm.LoadProducts();
+            Assert.Equal(2, dati.Richieste.Count);
+
+            var vecchio = new ProdottoViewModel(new products { id = "1" });
+            var nuovo = new ProdottoViewModel(new products { id = "2" });
+            dati.Richieste[0](new List<ProdottoViewModel> { vecchio }, null);
+            dati.Richieste[1](new List<ProdottoViewModel> { nuovo }, null);
+            Assert.Equal(new[] { nuovo }, vm.Prodotti);
         }
 
         [Fact]

@@ -119,8 +119,6 @@ namespace velroRel.Model
                 
                 lc.Add( new Categoria("da 0 a 30€", null, 417, 0, 30));
                 lc.Add( new Categoria("da 30 a 50€", null, 417, 30, 50));
-                // This band appears twice, so it shows twice in the list.
-                lc.Add( new Categoria("da 50 a 80€", null, 417, 50, 80));
                 lc.Add( new Categoria("da 50 a 80€", null, 417, 50, 80));
                 lc.Add( new Categoria("da 80 a 150€", null, 417, 80, 150));
                 lc.Add( new Categoria("da 150€ in poi", null, 417, 150, 0));

@@ -59,15 +59,20 @@ namespace velroRel.ViewModel
 
         /// <summary>
         /// Next page to request. LoadProducts sends the current value and then increments it, so
-        /// calls after ClearProducts ask for 0, 1, 2 and so on. Only ClearProducts sets it back to
-        /// 0.
+        /// calls after ClearProducts ask for 0, 1, 2 and so on. ClearProducts sets it back to 0, and
+        /// a page that fails steps it back by one.
         /// </summary>
         int Page;
+
+        /// <summary>
+        /// Raised by ClearProducts, so that a page still pending for the earlier search is dropped.
+        /// </summary>
+        int Ricerca;
 
 
         /// <summary>
         /// True while a GetProducts request is pending. LoadProducts returns at once when it is
-        /// set, so only one page is requested at a time.
+        /// set, so only one page is requested at a time; ClearProducts resets it.
         /// </summary>
         private bool _isLoading = false;
         public bool IsLoading
@@ -228,8 +233,10 @@ namespace velroRel.ViewModel
                 
                 Debug.WriteLine("Get prodotti ");
 
+                int ricerca = Ricerca;
                 _dataService.GetProducts((item, error) =>
                     {
+                        if (ricerca != Ricerca) return;
                         // Reset first, whatever the outcome, so that a failed or empty response
                         // does not leave the screen stuck in the loading state.
                         IsLoading = false;
@@ -238,8 +245,8 @@ namespace velroRel.ViewModel
                         Debug.WriteLine("Ritorno callback");
                         if (error != null)
                         {
-                            // Page has already been incremented, so a page that fails is not asked
-                            // for again by the next call.
+                            // The next call asks for the page that failed again.
+                            Page--;
                             velroRel.Common.Toast.SendToast("Verifica la tua connessione internet");
                         }
                         else
@@ -278,6 +285,8 @@ namespace velroRel.ViewModel
                 // Resets paging together with the list, so the next LoadProducts asks for page 0
                 // again.
                 Page = 0;
+                Ricerca++;
+                IsLoading = false;
                 Prodotti.Clear();
             }
             catch (Exception e)
