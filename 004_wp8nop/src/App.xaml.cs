@@ -82,7 +82,6 @@ namespace wp8nop
         {
             Debug.WriteLine(e.ExceptionObject.Message);
             Debug.WriteLine(e.ExceptionObject.StackTrace);
-            e.Handled = true;
             
             if (Debugger.IsAttached)
             {

@@ -63,6 +63,7 @@ namespace wp8nop
             NopServiceClient client = new NopServiceClient();
             client.ConfirmOrderCompleted += client_ConfirmOrderCompleted;
             progress.IsIndeterminate = true;
+            btConferma.Visibility = System.Windows.Visibility.Collapsed;
             List<productscart> carrello = new List<productscart>();
             foreach (ProdottoViewModel prodotto in _dataService.Carrello)
             {
@@ -82,6 +83,7 @@ namespace wp8nop
         void client_ConfirmOrderCompleted(object sender, ConfirmOrderCompletedEventArgs e)
         {
             progress.IsIndeterminate = false;
+            btConferma.Visibility = System.Windows.Visibility.Visible;
             if (e.Error != null)
                 Toast.SendToast("Si è verificato un errroe di comunicazione con i nostri server, provare più tardi");
             else
@@ -143,24 +145,38 @@ namespace wp8nop
                 parameters.Add(new KeyValuePair<string, string>("SOLUTIONTYPE", "Sole"));
                 parameters.Add(new KeyValuePair<string, string>("LANDINGPAGE", "Billing"));
             }
-            var client = new HttpClient(new HttpClientHandler());
-            var response = await client.PostAsync("https://api-3t.paypal.com/nvp", new FormUrlEncodedContent(parameters));
-            response.EnsureSuccessStatusCode();
-            var responseString = await response.Content.ReadAsStringAsync();
-
-
-            string respdecod = HttpUtility.UrlDecode(responseString);
-            string token = "";
-            foreach (string d in respdecod.Split('&'))
+            try
             {
-                string[] couple = d.Split('=');
-                if (couple[0] == "TOKEN") token = couple[1];
+                string responseString;
+                using (var client = new HttpClient(new HttpClientHandler()))
+                {
+                    var response = await client.PostAsync("https://api-3t.paypal.com/nvp", new FormUrlEncodedContent(parameters));
+                    response.EnsureSuccessStatusCode();
+                    responseString = await response.Content.ReadAsStringAsync();
+                }
+
+
+                string respdecod = HttpUtility.UrlDecode(responseString);
+                string token = "";
+                foreach (string d in respdecod.Split('&'))
+                {
+                    string[] couple = d.Split('=');
+                    if (couple[0] == "TOKEN") token = couple[1];
+                }
+                if (token == "")
+                    throw new HttpRequestException("richiesta non accettata da PayPal");
+
+                progress.IsIndeterminate = false;
+                var task = new WebBrowserTask();
+                task.Uri = new Uri("https://www.paypal.com/cgi-bin/webscr?cmd=_express-checkout-mobile&useraction=commit&token=" + token);
+                task.Show(); 
             }
-            
-            progress.IsIndeterminate = false;
-            var task = new WebBrowserTask();
-            task.Uri = new Uri("https://www.paypal.com/cgi-bin/webscr?cmd=_express-checkout-mobile&useraction=commit&token=" + token);
-            task.Show(); 
+            catch (Exception ex)
+            {
+                progress.IsIndeterminate = false;
+                btConferma.Visibility = System.Windows.Visibility.Visible;
+                esito.Text = "Errore nel pagamento: " + ex.Message;
+            }
         }
 
         private void Ok_Click(object sender, RoutedEventArgs e)
