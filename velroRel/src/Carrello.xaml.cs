@@ -16,7 +16,7 @@ namespace velroRel
             InitializeComponent();
             vm = (CarrelloViewModel)DataContext;
             vm.OnOpenDettaglioProdotto += vm_OnOpenDettaglioProdotto;
-            Loaded += ProdottiList_Loaded;
+            Loaded += Carrello_Loaded;
         }
 
         private void vm_OnOpenDettaglioProdotto(object sender, ProdottoViewModel e)
@@ -24,14 +24,14 @@ namespace velroRel
             // Every instance of this page stays subscribed to the shared view model: only the one shown opens the detail
             if (App.RootFrame.Content != this)
                 return;
-            OpenDettagioProdotto(e);
+            OpenDettaglioProdotto(e);
         }
 
         /// <summary>
         /// Quando l'utente seleziona un prodotto nella lista, mostro il dettaglio
         /// </summary>
         /// <param name="prod"></param>
-        private void OpenDettagioProdotto(ProdottoViewModel prod)
+        private void OpenDettaglioProdotto(ProdottoViewModel prod)
         {
             DettaglioProdottoViewModel dvm = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<DettaglioProdottoViewModel>();
 
@@ -40,7 +40,7 @@ namespace velroRel
             Messenger.Default.Send(new NotificationMessage<ProdottoViewModel>(prod, "SelectedProduct"));
         }
 
-        private void ProdottiList_Loaded(object sender, RoutedEventArgs e)
+        private void Carrello_Loaded(object sender, RoutedEventArgs e)
         {
            
         }

@@ -109,7 +109,7 @@ namespace velroRel
             // Every instance of this page stays subscribed to the shared view model: only the one shown opens the detail
             if (App.RootFrame.Content != this)
                 return;
-            OpenDettagioProdotto(e);
+            OpenDettaglioProdotto(e);
         }
 
         void vm_OnVetrinaLoaded(object sender, List<ProdottoViewModel> prodList)
@@ -171,7 +171,7 @@ namespace velroRel
             }
         }
 
-        private void OpenDettagioProdotto(ProdottoViewModel prod)
+        private void OpenDettaglioProdotto(ProdottoViewModel prod)
         {
             DettaglioProdottoViewModel vmD = ServiceLocator.Current.GetInstance<DettaglioProdottoViewModel>();
             // The message is sent after Navigate is called. DettaglioProdottoViewModel is fetched

@@ -18,16 +18,16 @@ namespace wp8nop
             InitializeComponent();
             vm = (CarrelloViewModel)DataContext;
             vm.OnOpenDettaglioProdotto += vm_OnOpenDettaglioProdotto;
-            this.Loaded += ProdottiList_Loaded;
+            this.Loaded += Carrello_Loaded;
 
         }
 
         void vm_OnOpenDettaglioProdotto(object sender, ProdottoViewModel e)
         {
-            OpenDettagioProdotto(e);
+            OpenDettaglioProdotto(e);
         }
 
-        private void OpenDettagioProdotto(ProdottoViewModel prod)
+        private void OpenDettaglioProdotto(ProdottoViewModel prod)
         {
             var vmDett = ServiceLocator.Current.GetInstance<DettaglioProdottoViewModel>();
             NavigationService.Navigate(new Uri("/DettaglioProdotto.xaml", UriKind.Relative));
@@ -38,7 +38,7 @@ namespace wp8nop
         
 
         //Caricamento pagina
-        void ProdottiList_Loaded(object sender, RoutedEventArgs e)
+        void Carrello_Loaded(object sender, RoutedEventArgs e)
         {
            
         }
