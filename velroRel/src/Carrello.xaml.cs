@@ -33,7 +33,7 @@ namespace velroRel
         /// <param name="prod"></param>
         private void OpenDettaglioProdotto(ProdottoViewModel prod)
         {
-            DettaglioProdottoViewModel dvm = Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<DettaglioProdottoViewModel>();
+            Microsoft.Practices.ServiceLocation.ServiceLocator.Current.GetInstance<DettaglioProdottoViewModel>();
 
             this.NavigationService.Navigate(new Uri("/DettaglioProdotto.xaml", UriKind.Relative));
             System.Diagnostics.Debug.WriteLine("Invio messaggio");

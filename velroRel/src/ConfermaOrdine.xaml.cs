@@ -22,7 +22,7 @@ namespace velroRel
         {
             InitializeComponent();
             grNumTelefono.Visibility = Visibility.Collapsed;
-            _dataService = (IDataService)SimpleIoc.Default.GetInstance<IDataService>();
+            _dataService = SimpleIoc.Default.GetInstance<IDataService>();
             this.Loaded += ConfermaOrdine_Loaded;
 
 

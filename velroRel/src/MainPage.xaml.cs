@@ -173,7 +173,7 @@ namespace velroRel
 
         private void OpenDettaglioProdotto(ProdottoViewModel prod)
         {
-            DettaglioProdottoViewModel vmD = ServiceLocator.Current.GetInstance<DettaglioProdottoViewModel>();
+            ServiceLocator.Current.GetInstance<DettaglioProdottoViewModel>();
             // The message is sent after Navigate is called. DettaglioProdottoViewModel is fetched
             // from the locator first, so it exists and is registered to receive it.
             NavigationService.Navigate(new Uri("/DettaglioProdotto.xaml", UriKind.Relative));

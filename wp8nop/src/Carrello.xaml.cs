@@ -29,7 +29,7 @@ namespace wp8nop
 
         private void OpenDettaglioProdotto(ProdottoViewModel prod)
         {
-            var vmDett = ServiceLocator.Current.GetInstance<DettaglioProdottoViewModel>();
+            ServiceLocator.Current.GetInstance<DettaglioProdottoViewModel>();
             NavigationService.Navigate(new Uri("/DettaglioProdotto.xaml", UriKind.Relative));
             Debug.WriteLine("Invio messaggio");
             GalaSoft.MvvmLight.Messaging.Messenger.Default.Send(new GalaSoft.MvvmLight.Messaging.NotificationMessage<ProdottoViewModel>(prod, "SelectedProduct"));

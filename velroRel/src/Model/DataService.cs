@@ -44,7 +44,7 @@ namespace velroRel.Model
 
         public List<Categoria> GetCategorie()
         {
-            List<Categoria> lc = new List<Categoria>()
+            return new List<Categoria>()
                 {
                     new Categoria(){Descrizione="Orologi", IDCategoria=415, Ricerca="orologi", Image="/Assets/Ico/orologi.jpg"},
                     new Categoria(){Descrizione="Gioielli", IDCategoria=417, Ricerca="gioielli", Image="/Assets/Ico/gioielli.jpg"},
@@ -59,7 +59,6 @@ namespace velroRel.Model
                     new Categoria(){Descrizione="Guess", IDCategoria=0, Ricerca="guess", Image="/Assets/Ico/guess.jpg"},
                     new Categoria(){Descrizione="Chronotech", IDCategoria=0, Ricerca="chronotech", Image="/Assets/Ico/chronotech.jpg"},
                 };
-            return lc;
         }
 
         public List<Categoria> GetSubCategorie(string cat)
