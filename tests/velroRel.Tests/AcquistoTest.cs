@@ -7,7 +7,7 @@ using Xunit;
 
 namespace velroRel.Tests
 {
-    // The jobs that buy: start, cart, login, registration, payment choice, order confirmation, PayPal.
+    // Buying: start, cart, login, registration, payment choice, order confirmation, PayPal.
     [Collection("servizi")]
     public class AcquistoTest
     {

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace velroRel.Tests
 {
-    // The jobs that browse the shop: home, sub-categories, product list, detail.
+    // Browsing the shop: home, sub-categories, product list, detail.
     [Collection("servizi")]
     public class NegozioTest
     {
